@@ -1,0 +1,125 @@
+using DG.Tweening;
+using Rooster;
+using UnityEngine;
+
+/// <summary>
+/// Power-up block: gives one mushroom, or a flower when the type is Poison and the player is not
+/// small.
+/// </summary>
+public class I_BrickMushroom : BaseItem, IBaseItem
+{
+	public I_TypeMushroom type;
+
+	private string pool_mushroom;
+
+	private GameObject enemy;
+
+	public void Action()
+	{
+		// hasAction is never reset, so the block gives out only one item.
+		if (!hasAction)
+		{
+			hasAction = true;
+			EnemyDeath();
+			// Any other type leaves pool_mushroom unchanged.
+			if (type == I_TypeMushroom.Mushroom)
+			{
+				pool_mushroom = "Pool_Mushroom_Life";
+			}
+			else if (type == I_TypeMushroom.Poison)
+			{
+				pool_mushroom = "Pool_Mushroom_Poison";
+			}
+			trans.DOLocalMoveY(beginPosition.y + bounceHeight, timeTween).OnComplete(delegate
+			{
+				SoundManager.Instance.PlaySound("smb_powerup_appears");
+				trans.DOLocalMoveY(beginPosition.y, timeTween).OnComplete(delegate
+				{
+					// Size is checked when the bounce finishes, not when the block is hit.
+					if (type == I_TypeMushroom.Poison)
+					{
+						if (Mario.Instance.marioPlayer.IsSmall())
+						{
+							AddMushroom();
+						}
+						else
+						{
+							AddFlower();
+						}
+					}
+					else
+					{
+						AddMushroom();
+					}
+				});
+			});
+		}
+	}
+
+	private void AddMushroom()
+	{
+		Rigidbody2D rigid = PoolUtils.Spawn<Rigidbody2D>(pool_mushroom, trans.position, Quaternion.identity);
+		// The item rises 0.54 units over 1 second while kinematic, then physics is turned on and
+		// it starts moving.
+		rigid.transform.DOLocalMoveY(rigid.transform.position.y + 0.54f, 1f).OnComplete(delegate
+		{
+			rigid.isKinematic = false;
+			rigid.GetComponent<Mushroom>().Move();
+		});
+		// The stone sprite is set right away, before the rise finishes.
+		M_Sprite.SetSprite(stone);
+	}
+
+	private void AddFlower()
+	{
+		Rigidbody2D component = PoolUtils.Spawn<Rigidbody2D>("Pool_Flower", trans.position, Quaternion.identity);
+		// The flower does not move after it rises.
+		component.transform.DOLocalMoveY(component.transform.position.y + 0.54f, 1f).OnComplete(delegate
+		{
+		});
+		M_Sprite.SetSprite(stone);
+	}
+
+	public override void OnCollisionEnter2D(Collision2D col)
+	{
+		if (col.collider.CompareTag("E_Enemy"))
+		{
+			enemy = col.gameObject;
+		}
+	}
+
+	public override void OnCollisionExit2D(Collision2D col)
+	{
+		if (col.collider.CompareTag("E_Enemy"))
+		{
+			enemy = null;
+		}
+	}
+
+	private void EnemyDeath()
+	{
+		if (!(enemy == null))
+		{
+			if ((bool)enemy.GetComponent(typeof(E_Nam)))
+			{
+				enemy.GetComponent<E_Nam>().Death1();
+			}
+			else if ((bool)enemy.GetComponent(typeof(E_Ech)))
+			{
+				enemy.GetComponent<E_Ech>().Death1();
+			}
+			else if ((bool)enemy.GetComponent(typeof(E_Nhim)))
+			{
+				enemy.GetComponent<E_Nhim>().Death1();
+			}
+			else if ((bool)enemy.GetComponent(typeof(E_Rua)))
+			{
+				enemy.GetComponent<E_Rua>().Death1();
+			}
+			else if ((bool)enemy.GetComponent(typeof(E_RuaNemRiu)))
+			{
+				enemy.GetComponent<E_RuaNemRiu>().Death1();
+			}
+		}
+	}
+}

@@ -1,0 +1,87 @@
+using DG.Tweening;
+using Rooster;
+using UnityEngine;
+
+/// <summary>
+/// One-shot star block, the same as I_BrickStar: the star spawns after the bounce.
+/// </summary>
+public class I_CoinStar : BaseItem
+{
+	private GameObject enemy;
+
+	public void Action()
+	{
+		if (!hasAction)
+		{
+			hasAction = true;
+			EnemyDeath();
+			trans.DOLocalMoveY(beginPosition.y + bounceHeight, timeTween).OnComplete(delegate
+			{
+				SoundManager.Instance.PlaySound("smb_powerup_appears");
+				trans.DOLocalMoveY(beginPosition.y, timeTween).OnComplete(delegate
+				{
+					AddStar();
+				});
+			});
+		}
+	}
+
+	private void AddStar()
+	{
+		Rigidbody2D rigid = PoolUtils.Spawn<Rigidbody2D>("Pool_Star", trans.position, Quaternion.identity);
+		// The star rises 0.54 units over 1 second, then physics is turned on and it moves.
+		rigid.transform.DOLocalMoveY(rigid.transform.position.y + 0.54f, 1f).OnComplete(delegate
+		{
+			rigid.isKinematic = false;
+			rigid.GetComponent<Star>().Move();
+		});
+		// The stone sprite is set right away.
+		M_Sprite.SetSprite(stone);
+	}
+
+	public override void OnCollisionEnter2D(Collision2D col)
+	{
+		if (col.collider.CompareTag("E_Enemy"))
+		{
+			enemy = col.gameObject;
+		}
+	}
+
+	public override void OnCollisionExit2D(Collision2D col)
+	{
+		if (col.collider.CompareTag("E_Enemy"))
+		{
+			enemy = null;
+		}
+	}
+
+	/// <summary>
+	/// The enemy reference stays until collision exit.
+	/// </summary>
+	private void EnemyDeath()
+	{
+		if (!(enemy == null))
+		{
+			if ((bool)enemy.GetComponent(typeof(E_Nam)))
+			{
+				enemy.GetComponent<E_Nam>().Death1();
+			}
+			else if ((bool)enemy.GetComponent(typeof(E_Ech)))
+			{
+				enemy.GetComponent<E_Ech>().Death1();
+			}
+			else if ((bool)enemy.GetComponent(typeof(E_Nhim)))
+			{
+				enemy.GetComponent<E_Nhim>().Death1();
+			}
+			else if ((bool)enemy.GetComponent(typeof(E_Rua)))
+			{
+				enemy.GetComponent<E_Rua>().Death1();
+			}
+			else if ((bool)enemy.GetComponent(typeof(E_RuaNemRiu)))
+			{
+				enemy.GetComponent<E_RuaNemRiu>().Death1();
+			}
+		}
+	}
+}

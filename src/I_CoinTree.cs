@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no behaviour of its own beyond BaseItem.
+/// </summary>
+public class I_CoinTree : BaseItem
+{
+}
