@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Rooster;
-using tk2dRuntime.TileMap;
 using UnityEngine;
 
 /// <summary>

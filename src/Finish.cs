@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using Holoville.HOTween;
-using UnityEngine.UI;
 using Rooster;
 using SolteVio;
 using Holoville.HOTween.Path;

@@ -1,5 +1,6 @@
 using AmberGame;
 using Rooster;
+using SolteVio;
 using System;
 using System.Collections;
 using TMPro;

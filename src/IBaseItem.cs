@@ -1,0 +1,4 @@
+public interface IBaseItem
+{
+	void Action ();
+}

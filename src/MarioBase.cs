@@ -1,0 +1,5 @@
+using Rooster;
+
+public class MarioBase : MonoBase
+{
+}
