@@ -66,6 +66,9 @@ public class GPSManager : SingletonGame<GPSManager>
     /// <summary>Host: the values last posted to the time, level and high-score boards.</summary>
     public int time, level, score;
 
+    /// <summary>Host: how often the boards were shown.</summary>
+    public int shown;
+
     public override void Awake()
     {
         base.Awake();
@@ -89,6 +92,7 @@ public class GPSManager : SingletonGame<GPSManager>
 
     public void AuthenticateAndShowLeaderBoard()
     {
+        shown++;
         Debug.Log("Leaderboards: time " + time + ", level " + level + ", high score " + score);
     }
 }
