@@ -264,6 +264,26 @@ public class PlayerTests
     }
 
     [Fact]
+    public void FlagTouchedAtItsFootScores100()
+    {
+        Play.Level();
+        Object.FindObjectOfType<Finish>().transform.position = new Vector3(0.5f, 3);
+        Engine.Step();
+        Assert.Equal("100", Hud.txtScore.text);
+    }
+
+    [Fact]
+    public void LeverBeforeLevel32WinsTheLevel()
+    {
+        Play.Level();
+        Put(Tags.I_Lever);
+        Engine.Run(9.3f);
+        Assert.Equal("MapScene", SceneManager.GetActiveScene().name);
+        Assert.Equal(2, GameSharePref.GetMaxLevel());
+        Assert.Equal(0, Played("smb_endgame"));
+    }
+
+    [Fact]
     public void BossFiresThenLeverEndsTheWorld()
     {
         Play.Level();

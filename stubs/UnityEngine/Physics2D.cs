@@ -57,8 +57,6 @@ namespace UnityEngine
     {
         public Collider2D collider;
         public float distance;
-
-        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
     public static class Physics2D
