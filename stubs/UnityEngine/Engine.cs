@@ -55,7 +55,7 @@ namespace UnityEngine
             Input.NextFrame();
             foreach (var mb in Live().Where(b => b.awoken && !b.started).ToList())
             {
-                if (Live().Contains(mb))
+                if (Runs(mb))
                 {
                     mb.started = true;
                     mb.Send("Start");
@@ -63,7 +63,7 @@ namespace UnityEngine
             }
             foreach (var mb in Live().Where(b => b.started).ToList())
             {
-                if (mb && mb.enabled && mb.gameObject.activeInHierarchy)
+                if (Runs(mb))
                     mb.Send("Update");
             }
             foreach (var c in coroutines.ToList())
@@ -88,10 +88,15 @@ namespace UnityEngine
                 Step(frameSeconds);
         }
 
-        // The enabled behaviours on active objects.
+        // The enabled behaviours on active objects; an earlier script of the frame may have turned one off.
         static IEnumerable<MonoBehaviour> Live()
         {
-            return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled);
+            return objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Runs);
+        }
+
+        static bool Runs(MonoBehaviour mb)
+        {
+            return mb && mb.enabled && mb.gameObject.activeInHierarchy;
         }
 
         static void Load()
