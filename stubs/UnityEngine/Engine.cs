@@ -55,7 +55,7 @@ namespace UnityEngine
             Input.NextFrame();
             foreach (var mb in Live().Where(b => b.awoken && !b.started).ToList())
             {
-                if (Runs(mb))
+                if (mb.Live)
                 {
                     mb.started = true;
                     mb.Send("Start");
@@ -63,7 +63,7 @@ namespace UnityEngine
             }
             foreach (var mb in Live().Where(b => b.started).ToList())
             {
-                if (Runs(mb))
+                if (mb.Live)
                     mb.Send("Update");
             }
             foreach (var c in coroutines.ToList())
@@ -91,12 +91,7 @@ namespace UnityEngine
         // The enabled behaviours on active objects; an earlier script of the frame may have turned one off.
         static IEnumerable<MonoBehaviour> Live()
         {
-            return objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Runs);
-        }
-
-        static bool Runs(MonoBehaviour mb)
-        {
-            return mb && mb.enabled && mb.gameObject.activeInHierarchy;
+            return objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.Live);
         }
 
         static void Load()

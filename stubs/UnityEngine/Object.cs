@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -262,6 +261,9 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
+
+        // Enabled, on an active object, and not destroyed.
+        internal bool Live => this && enabled && gameObject.activeInHierarchy;
     }
 
     public class Coroutine

@@ -39,8 +39,6 @@ namespace UnityEngine
             min = new Vector2(c.x - hx, c.y - hy);
             max = new Vector2(c.x + hx, c.y + hy);
         }
-
-        internal bool Live => this && enabled && gameObject.activeInHierarchy;
     }
 
     public class BoxCollider2D : Collider2D
