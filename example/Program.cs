@@ -31,7 +31,7 @@ public static class Program
         PrintHud("Coin picked up");
 
         MoveTo(character, new Vector3(5, 0.5f));
-        MoveTo(character, new Vector3(5, 2));
+        MoveTo(character, new Vector3(5, 2.3f));
         PrintHud("Block hit from below");
 
         // Hovers over the walker as it comes, then drops onto it.
@@ -57,10 +57,10 @@ public static class Program
         PrintMap();
     }
 
-    // Moves the character as the player's input would, 6 units a second, until it is there or no longer moves.
+    // Moves the character as the player's input would, 6 units a second, until it is there, no longer moves or takes no input.
     public static void MoveTo(Character character, Vector3 target)
     {
-        for (int i = 0; i < 600 && character.transform.position != target; i++)
+        for (int i = 0; i < 600 && character.enabled && character.inputEnabled && character.transform.position != target; i++)
         {
             var d = target - character.transform.position;
             var length = (float)Math.Sqrt(d.x * d.x + d.y * d.y);

@@ -10,6 +10,7 @@ using UnityEngine;
 public static class Scenes
 {
     public const int Ground = 8, Player = 9, Enemies = 17;
+    public const float Tile = 0.54f;
 
     public static void Register()
     {
@@ -61,7 +62,7 @@ public static class Scenes
         var player = hurtBox.AddComponent<MarioPlayer>();
         player.render = sprite.AddComponent<SpriteRenderer>();
         player.anim = sprite.AddComponent<Animator>();
-        player.cSprite = sprite.transform;
+        player.cSprite = character.sprite = sprite.transform;
         player.gunTip = Child(hurtBox, "GunTip").transform;
         Part(character, "Head", Tags.Head, 0.45f, new Vector2(0.5f, 0.1f)).AddComponent<MarioHead>();
 
@@ -112,7 +113,7 @@ public static class Scenes
         });
         PoolUtils.Register("Pool_Star", () =>
         {
-            var star = Item("Star", 0, new Vector3(), new Vector2(0.8f, 0.8f));
+            var star = Item("Star", 0, new Vector3());
             star.AddComponent<Rigidbody2D>().isKinematic = true;
             star.AddComponent<Star>().starMask = 1 << Ground;
             return star;
@@ -154,9 +155,10 @@ public static class Scenes
         return part;
     }
 
-    static GameObject Item(string name, int layer, Vector3 position, Vector2 size)
+    // Blocks and items are the game's tile, 0.54 units: what an item rises out of its block.
+    static GameObject Item(string name, int layer, Vector3 position)
     {
-        var item = Box(name, Tags.I_Item, layer, position, size, false);
+        var item = Box(name, Tags.I_Item, layer, position, new Vector2(Tile, Tile), false);
         item.AddComponent<tk2dSprite>().collection = new[] { "atlas/1", "atlas/7" };
         return item;
     }
@@ -171,13 +173,13 @@ public static class Scenes
     /// <summary>A block of the given kind, hit from below by the character's head.</summary>
     public static T Block<T>(Vector3 position) where T : BaseItem, new()
     {
-        return Item(typeof(T).Name, Ground, position, new Vector2(1, 1)).AddComponent<T>();
+        return Item(typeof(T).Name, Ground, position).AddComponent<T>();
     }
 
     public static T Enemy<T>(Vector3 position) where T : BaseEnemy, new()
     {
         var go = Box(typeof(T).Name, Tags.E_Enemy, Enemies, position, new Vector2(0.8f, 1), false);
-        go.AddComponent<Rigidbody2D>().isKinematic = true;
+        go.AddComponent<Rigidbody2D>();
         go.AddComponent<tk2dSpriteAnimator>().Play("walk");
         var enemy = go.AddComponent<T>();
         enemy.enemyAnim = new EnemyAnim { idle = "idle", attack = "attack", walk = "walk", death = "death", defense = "defense" };
@@ -187,7 +189,7 @@ public static class Scenes
 
     static Mushroom Mushroom(I_TypeMushroom type)
     {
-        var go = Item("Mushroom", 0, new Vector3(), new Vector2(0.8f, 0.8f));
+        var go = Item("Mushroom", 0, new Vector3());
         go.AddComponent<Rigidbody2D>().isKinematic = true;
         var mushroom = go.AddComponent<Mushroom>();
         mushroom.type = type;

@@ -20,6 +20,9 @@ public class MarioLeg : MonoBase
 	public override void OnTriggerEnter2D (Collider2D col)
 	{
 		if (col.CompareTag ("E_Enemy")) {
+			// Only from above the enemy's middle; from the side the hurt box deals with it.
+			if (trans.position.y <= col.transform.position.y)
+				return;
 			// The boss, E_Ca, E_Tree, E_RuaNemRiu and E_MatTroi can't be stomped: no bounce either.
 			if (col.GetComponent (typeof(E_Nam))) {
 				col.GetComponent<E_Nam> ().Death ();

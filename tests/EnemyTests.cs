@@ -7,10 +7,18 @@ using Xunit;
 
 public class EnemyTests
 {
+    // A path enemy's body is kinematic: its path moves it, not gravity.
     static T Path<T>(T enemy, float x, float y) where T : Component
     {
         enemy.gameObject.AddComponent<HOPath>().Points = new[] { new Vector3(x, y) };
+        Fly(enemy);
         return enemy;
+    }
+
+    static void Fly(Component enemy)
+    {
+        if (enemy.GetComponent<Rigidbody2D>() is Rigidbody2D body)
+            body.isKinematic = true;
     }
 
     static GameObject Wall(float x, float y, float width = 1, float height = 1)
@@ -32,9 +40,12 @@ public class EnemyTests
         ech.mushroomMask = 1 << Scenes.Ground;
         var bird = Path(Scenes.Enemy<E_Nam>(new Vector3(-6, 4)), 0, 2);
         bird.type = ENamType.Bird;
-        Engine.Run(1.5f);
+        Engine.Run(0.3f);
+        // Hops from the ground (0.5) about half a unit up, and comes down to hop again.
+        var (high, low) = Play.Heights(ech, 1.2f);
+        Assert.InRange(high, 0.9f, 1.1f);
+        Assert.InRange(low, 0.5f, 0.58f);
         Assert.Equal(10, nam.transform.position.x);
-        Assert.Equal(3, ech.GetComponent<Rigidbody2D>().velocity.y);
         Assert.Equal(-6, bird.transform.position.x);
         Assert.InRange(bird.transform.position.y, 4.8f, 5.2f);
         Assert.Equal(-1, bird.transform.localScale.x);
@@ -48,12 +59,13 @@ public class EnemyTests
     public void ThrowerFacesPlayerAndThrowsWithinFiveUnits()
     {
         Play.Level();
-        var riu = Scenes.Enemy<E_RuaNemRiu>(new Vector3(-4, 3));
+        var riu = Scenes.Enemy<E_RuaNemRiu>(new Vector3(-4, 0.5f));
         riu.areaMask = 1 << Scenes.Player;
         Engine.Run(0.2f);
         Assert.Equal(-1, riu.transform.localScale.x);
         Assert.True(Object.FindObjectOfType<BulletRuaNemRiu>().transform.position.x > -3.5f);
-        Play.MoveTo(-6, 0.5f);
+        // Over the thrower to its left.
+        Play.MoveTo(-6, 3);
         Assert.Equal(1, riu.transform.localScale.x);
         Play.MoveTo(2, 0.5f);
         Engine.Run(3.5f);
@@ -96,12 +108,17 @@ public class EnemyTests
     {
         Play.Level();
         var sun = Scenes.Enemy<E_MatTroi>(new Vector3(-5, 6));
+        Fly(sun);
         Engine.Run(3.9f);
         Assert.InRange(sun.transform.position.x, 1, 1.5f);
         Assert.Null(GameObject.Find("E_Nhim"));
         Engine.Run(0.2f);
-        Assert.Equal(6, GameObject.Find("E_Nhim").transform.position.y);
+        // Dropped from the sun's height, it falls to the ground.
+        var nhim = GameObject.Find("E_Nhim").transform;
+        Assert.InRange(nhim.position.y, 5.5f, 6);
         Mario.Instance.marioLeg.isPipeDown = true;
+        Engine.Run(1.2f);
+        Assert.Equal(0.5f, nhim.position.y, 3);
         Play.MoveTo(4, 0.5f);
         Engine.Run(3.9f);
         Assert.InRange(sun.transform.position.x, 5, 5.5f);
@@ -113,14 +130,18 @@ public class EnemyTests
     {
         Play.Level();
         Wall(-3, 0.5f);
-        var mushroom = PoolUtils.Spawn<Mushroom>("Pool_Mushroom_Life", new Vector3(-5, 0.4f), Quaternion.identity);
-        var star = PoolUtils.Spawn<Star>("Pool_Star", new Vector3(-6, 0.4f), Quaternion.identity);
+        var mushroom = PoolUtils.Spawn<Mushroom>("Pool_Mushroom_Life", new Vector3(-5, Scenes.Tile / 2), Quaternion.identity);
+        var star = PoolUtils.Spawn<Star>("Pool_Star", new Vector3(-6, Scenes.Tile / 2), Quaternion.identity);
         mushroom.Move();
         star.Move();
-        Engine.Run(0.5f);
-        Assert.Equal(-4.5f, mushroom.transform.position.x, 1);
-        Assert.Equal(-5, star.transform.position.x, 1);
-        Assert.Equal(3, star.GetComponent<Rigidbody2D>().velocity.y);
+        star.GetComponent<Rigidbody2D>().isKinematic = false;
+        // The star bounces about half a unit off the ground and comes down again.
+        Engine.Run(0.3f);
+        var (high, low) = Play.Heights(star, 0.5f);
+        Assert.InRange(high - Scenes.Tile / 2, 0.4f, 0.6f);
+        Assert.InRange(low - Scenes.Tile / 2, 0, 0.08f);
+        Assert.Equal(-4.2f, mushroom.transform.position.x, 1);
+        Assert.Equal(-4.4f, star.transform.position.x, 1);
         Engine.Run(2);
         Assert.True(mushroom.transform.position.x < -5);
         Assert.True(star.transform.position.x < -6);

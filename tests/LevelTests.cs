@@ -109,8 +109,14 @@ public class LevelTests
     {
         Play.Level();
         var pause = PausePopup.Instance;
+        Engine.Run(0.1f);
         pause.btnPause.Click();
+        // The player's input moves nothing, and a coin put on the player is not picked up.
+        Play.MoveTo(1, 0.5f);
+        Assert.Equal(0, Play.Character.transform.position.x);
+        Object.FindObjectOfType<Coin>().transform.position = Play.Character.transform.position;
         Engine.Run(2);
+        Assert.Equal("x0", LevelManager.Instance.txtCoin.text);
         Assert.Equal("3:20", LevelManager.Instance.txtTime.text);
         Assert.Equal(new Vector3(-0.88f, -2.49f, 10), pause.grid.localPosition);
         pause.btnPLay.Click();

@@ -36,6 +36,19 @@ public static class Play
 
     public static Character Character => Mario.Instance.character;
 
+    /// <summary>Runs frames for that many seconds and gives the highest and the lowest height that the object reached.</summary>
+    public static (float high, float low) Heights(Component c, float seconds)
+    {
+        float high = float.MinValue, low = float.MaxValue;
+        for (float t = 0; t < seconds; t += 1f / 60)
+        {
+            Engine.Step();
+            high = System.Math.Max(high, c.transform.position.y);
+            low = System.Math.Min(low, c.transform.position.y);
+        }
+        return (high, low);
+    }
+
     public static void MoveTo(float x, float y)
     {
         Program.MoveTo(Character, new Vector3(x, y, Character.transform.position.z));

@@ -44,7 +44,7 @@ public class PlayerTests
     static void Bump(float x)
     {
         Play.MoveTo(x, 1.6f);
-        Play.MoveTo(x, 2);
+        Play.MoveTo(x, 2.3f);
         Play.MoveTo(x, 1.6f);
         Engine.Run(0.3f);
     }
@@ -76,6 +76,9 @@ public class PlayerTests
         Eat("Pool_Mushroom_Poison");
         Assert.Equal("Fire", Play.Character.animationOverride);
         Assert.Equal("Fire", GameSharePref.GetMarioStatus());
+        // Grown Small, Big, Fire in one level, then hurt: the small look, no override.
+        Hurt();
+        Assert.Null(Play.Character.animationOverride);
     }
 
     [Fact]
@@ -102,7 +105,7 @@ public class PlayerTests
         Play.Level();
         Play.MoveTo(2, 0.5f);
         Assert.Equal("x1", Hud.txtCoin.text);
-        var coin = Scenes.Coin(new Vector3(1, 3.75f));
+        var coin = Scenes.Coin(new Vector3(1, 3.52f));
         Scenes.Block<I_Brick>(new Vector3(1, 3));
         Bump(1);
         Assert.False(coin.gameObject.activeSelf);
@@ -115,8 +118,13 @@ public class PlayerTests
     {
         Play.Level();
         Status("Big");
-        Hurt();
+        // Into a walker's side: the hurt box takes it, the leg doesn't stomp it.
+        var nam = Scenes.Enemy<E_Nam>(new Vector3(-3, 0.5f));
+        Play.MoveTo(-3, 0.5f);
+        Assert.True(nam.GetComponent<BoxCollider2D>().enabled);
         Assert.Equal("Small", GameSharePref.GetMarioStatus());
+        Status("Big");
+        Hurt();
         Assert.Null(Play.Character.animationOverride);
         Engine.Run(0.15f);
         Assert.False(Player.render.enabled);
@@ -141,7 +149,7 @@ public class PlayerTests
         Player.FireDown();
         Engine.Run(0.45f);
         Assert.Equal("100", Hud.txtScore.text);
-        Player.cSprite.localScale = new Vector3(-1, 1, 1);
+        Play.Character.Move(new Vector3(-0.05f, 0));
         Engine.Run(0.6f);
         Assert.Equal(1, boss.HP);
         Engine.Run(0.45f);
@@ -192,12 +200,19 @@ public class PlayerTests
         hidden.mesh = hidden.gameObject.AddComponent<MeshRenderer>();
         Engine.Step();
         Assert.False(hidden.GetComponent<BoxCollider2D>().enabled);
-        foreach (var x in new[] { 1, 3, 7, 9, 11, 13 })
+        foreach (var x in new[] { 1, 3, 9, 11, 13 })
             Bump(x);
         Assert.True(brick && nam == null);
         Assert.Equal(1, Played("smb_bump"));
         Assert.Equal("atlas/7", GameObject.Find("I_BrickCoin").GetComponent<tk2dSprite>().spriteName);
-        Assert.NotNull(Object.FindObjectOfType<Mushroom>());
+        // The mushroom rises onto its block's top, then walks off it to the ground.
+        Bump(7);
+        var mushroom = Object.FindObjectOfType<Mushroom>().transform;
+        Play.MoveTo(5, 1.6f);
+        Engine.Run(0.5f);
+        Assert.Equal(3 + Scenes.Tile, mushroom.position.y, 3);
+        Engine.Run(2);
+        Assert.Equal(Scenes.Tile / 2, mushroom.position.y, 3);
         Assert.NotNull(Object.FindObjectOfType<Star>());
         Assert.True(vine.activeSelf);
         Assert.True(hidden.mesh.enabled && hidden.GetComponent<BoxCollider2D>().enabled);
@@ -294,13 +309,16 @@ public class PlayerTests
         Play.Load("Level32");
         var boss = Scenes.Enemy<E_Boss>(new Vector3(-5, 0.5f));
         boss.gunTip = boss.transform;
-        Engine.Run(3.3f);
-        Assert.Equal(7, boss.GetComponent<Rigidbody2D>().velocity.y);
+        // At 3 s it jumps 2.5 units off the ground and lands 1.4 s later.
+        Engine.Run(3);
+        var (high, _) = Play.Heights(boss, 1.5f);
+        Assert.InRange(high, 2.9f, 3.1f);
+        Assert.Equal(0.5f, boss.transform.position.y, 3);
         Assert.Equal(1, Played("smb_bowserfire"));
         Put(Tags.I_Lever);
-        Engine.Run(0.1f);
-        Assert.False(stone.GetComponent<Rigidbody2D>().isKinematic);
-        Engine.Run(1.2f);
+        Engine.Run(0.6f);
+        Assert.InRange(stone.transform.position.y, 4, 5);
+        Engine.Run(0.7f);
         Assert.True(stone == null);
         Assert.Null(SoundManager.Instance.music);
         Engine.Run(3.1f);
@@ -327,11 +345,14 @@ public class PlayerTests
     public void PitsKillThePlayerAndRemoveEnemies()
     {
         Play.Level();
-        Scenes.Box("Pit", Tags.Untagged, 0, new Vector3(0, -3), new Vector2(4, 1), true).AddComponent<AreaDeath>();
-        var nam = Scenes.Enemy<E_Nam>(new Vector3(1, -3));
-        Engine.Step();
+        // Below the ground's left end (x -10): a walker walks off it and falls in.
+        Scenes.Box("Pit", Tags.Untagged, 0, new Vector3(-11, -3), new Vector2(4, 1), true).AddComponent<AreaDeath>();
+        var nam = Scenes.Enemy<E_Nam>(new Vector3(-7.5f, 0.5f));
+        Engine.Run(2.5f);
+        Assert.Equal(0.5f, nam.transform.position.y, 3);
+        Engine.Run(1.5f);
         Assert.True(nam == null);
-        Play.MoveTo(0, -3);
+        Play.MoveTo(-11, -3);
         Assert.Equal(2, GameSharePref.GetLife());
         Assert.Equal("mario_die", Player.anim.state);
     }

@@ -1,7 +1,5 @@
 // Stand-in for Platformer PRO, a whole character controller: a plain character that the player's
-// input (given by the host) moves, with animation overrides and the jump that other scripts ask for.
-using System.Collections.Generic;
-using System.Linq;
+// input (given by the host) moves, with an animation override and the jump that other scripts ask for.
 using UnityEngine;
 
 namespace PlatformerPro
@@ -11,29 +9,35 @@ namespace PlatformerPro
         /// <summary>False once the player's input no longer drives the character.</summary>
         public bool inputEnabled = true;
 
-        readonly List<string> overrides = new List<string>();
+        /// <summary>The sprite that the controller turns the way the character moves; the scene sets it.</summary>
+        public Transform sprite;
 
         public AirMovement DefaultAirMovement => new AirMovement { character = this };
 
-        /// <summary>Host: the override that shows, the last added, or null.</summary>
-        public string animationOverride => overrides.LastOrDefault();
+        /// <summary>Host: the one override shown, or null.</summary>
+        public string animationOverride { get; private set; }
 
+        /// <summary>Shows this override in place of any other.</summary>
         public void AddAnimationOverride(string name)
         {
-            overrides.Remove(name);
-            overrides.Add(name);
+            animationOverride = name;
         }
 
+        /// <summary>Clears the override only when it is the one shown.</summary>
         public void RemoveAnimationOverride(string name)
         {
-            overrides.Remove(name);
+            if (animationOverride == name)
+                animationOverride = null;
         }
 
-        /// <summary>Host: the player's input moves the character, while the character and its input are on.</summary>
+        /// <summary>Host: the player's input moves the character by scaled time (nothing while time is frozen), while the character and its input are on; the sprite faces the way it moves.</summary>
         public void Move(Vector3 delta)
         {
-            if (enabled && inputEnabled)
-                transform.position += delta;
+            if (!enabled || !inputEnabled || Time.timeScale <= 0)
+                return;
+            transform.position += delta;
+            if (sprite && delta.x != 0)
+                sprite.localScale = new Vector3(delta.x > 0 ? 1 : -1, sprite.localScale.y, sprite.localScale.z);
         }
     }
 

@@ -46,7 +46,7 @@ namespace UnityEngine
             builders[name] = build;
         }
 
-        /// <summary>Host: one frame: Start for new scripts, Update, coroutines and timers, contacts, a pending scene load.</summary>
+        /// <summary>Host: one frame: Start for new scripts, Update, coroutines and timers, bodies and contacts, a pending scene load.</summary>
         public static void Step(float seconds = 1f / 60)
         {
             frame++;
@@ -76,7 +76,7 @@ namespace UnityEngine
                 timers.Remove(t);
                 Guard(t.action);
             }
-            Physics2D.Contacts();
+            Physics2D.Simulate();
             if (pendingScene != null)
                 Load();
         }

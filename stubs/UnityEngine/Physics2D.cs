@@ -1,10 +1,11 @@
-// Stand-in for the Unity engine's 2D physics: contacts and queries only, no rigid-body dynamics.
+// Stand-in for the Unity engine's 2D physics: gravity and landing on top of solid boxes, contacts and
+// queries. No friction, rotation or sideways collisions.
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-    /// <summary>Velocity, forces and torque are kept, not integrated.</summary>
+    /// <summary>Gravity and velocity move a body that is not kinematic; forces and torque are kept, not integrated.</summary>
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
@@ -107,8 +108,50 @@ namespace UnityEngine
             return amin.x <= bmax.x && bmin.x <= amax.x && amin.y <= bmax.y && bmin.y <= amax.y;
         }
 
-        // After each frame's Updates: Enter once for boxes that overlap or touch, Exit when they part or one is off.
-        internal static void Contacts()
+        const float gravity = 9.81f;
+
+        // After each frame's Updates, unless time is frozen: bodies move, then contacts are sent.
+        internal static void Simulate()
+        {
+            if (Time.timeScale <= 0)
+                return;
+            foreach (var body in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
+            {
+                if (body && !body.isKinematic)
+                    Fall(body, Time.deltaTime);
+            }
+            Contacts();
+        }
+
+        // Gravity, then velocity; a falling body with a solid box of its own stops on the top of a solid box that its bottom crosses.
+        static void Fall(Rigidbody2D body, float dt)
+        {
+            body.velocity.y -= gravity * dt;
+            var own = body.GetComponent<Collider2D>();
+            bool solid = own && own.enabled && !own.isTrigger;
+            Vector2 before = default;
+            if (solid)
+                own.Box(out before, out _);
+            body.transform.position += (Vector3)(body.velocity * dt);
+            if (!solid || body.velocity.y > 0)
+                return;
+            own.Box(out var min, out var max);
+            float? top = null;
+            foreach (var c in Colliders(-1).Where(c => !c.isTrigger && c.gameObject != body.gameObject))
+            {
+                c.Box(out var cmin, out var cmax);
+                if (min.x < cmax.x && cmin.x < max.x && before.y >= cmax.y - 1e-4f && min.y < cmax.y && (top == null || cmax.y > top))
+                    top = cmax.y;
+            }
+            if (top != null)
+            {
+                body.transform.position += new Vector3(0, top.Value - min.y);
+                body.velocity.y = 0;
+            }
+        }
+
+        // Enter once for boxes that overlap or touch, Exit when they part or one is off.
+        static void Contacts()
         {
             var all = Colliders(-1);
             var now = new List<(Collider2D, Collider2D)>();
