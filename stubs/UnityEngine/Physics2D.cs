@@ -115,16 +115,17 @@ namespace UnityEngine
         {
             if (Time.timeScale <= 0)
                 return;
+            var all = Colliders(-1);
             foreach (var body in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
             {
                 if (body && !body.isKinematic)
-                    Fall(body, Time.deltaTime);
+                    Fall(body, Time.deltaTime, all);
             }
-            Contacts();
+            Contacts(all);
         }
 
         // Gravity, then velocity; a falling body with a solid box of its own stops on the top of a solid box that its bottom crosses.
-        static void Fall(Rigidbody2D body, float dt)
+        static void Fall(Rigidbody2D body, float dt, List<Collider2D> all)
         {
             body.velocity.y -= gravity * dt;
             var own = body.GetComponent<Collider2D>();
@@ -137,7 +138,7 @@ namespace UnityEngine
                 return;
             own.Box(out var min, out var max);
             float? top = null;
-            foreach (var c in Colliders(-1).Where(c => !c.isTrigger && c.gameObject != body.gameObject))
+            foreach (var c in all.Where(c => !c.isTrigger && c.gameObject != body.gameObject))
             {
                 c.Box(out var cmin, out var cmax);
                 if (min.x < cmax.x && cmin.x < max.x && before.y >= cmax.y - 1e-4f && min.y < cmax.y && (top == null || cmax.y > top))
@@ -151,9 +152,8 @@ namespace UnityEngine
         }
 
         // Enter once for boxes that overlap or touch, Exit when they part or one is off.
-        static void Contacts()
+        static void Contacts(List<Collider2D> all)
         {
-            var all = Colliders(-1);
             var now = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
