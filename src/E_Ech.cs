@@ -47,11 +47,13 @@ public class E_Ech : BaseEnemy
 			}, true);
 		}
 
+		bool hopped = false;
 		for (int i = 0; i < numberRays; i++) {
-			// Any ray that finds ground below launches a hop with upward velocity 3, so it bounces
-			// continuously.
+			// The first ray that finds ground below launches a hop with upward velocity 3, so it
+			// bounces continuously.
 			RoosterRayCast.RayCastCollider (box2D, i, numberRays, RayDirection.Down, 0.08f, mushroomMask, 0.02f, Color.black, delegate(Collider2D col) {
-				if (col != null) {
+				if (col != null && !hopped) {
+					hopped = true;
 					anim.Play (enemyAnim.walk);
 					rigid.AddRelativeForce (new Vector2 (0, 50));
 					rigid.velocity = new Vector2 (0, 3);

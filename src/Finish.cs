@@ -18,6 +18,7 @@ public class Finish : MonoBase
         SoundManager.Instance.PlaySound("smb_flagpole");
         SoundManager.Instance.StopAllMusic();
         Mario.Instance.marioPlayer.StopAllCoroutines();
+        LevelManager.Instance.StopAllCoroutines();
         // Score is 300 per world unit above finishPoint, e.g. touching 1.5 units up gives 450.
         float heightByPlayer = (Mario.Instance.character.transform.position.y - finishPoint.position.y) * 300;
 

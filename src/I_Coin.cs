@@ -61,6 +61,10 @@ public class I_Coin : BaseItem, IBaseItem
 		{
 			enemy = null;
 		}
+		else if (col.gameObject == enemy)
+		{
+			enemy = null;
+		}
 	}
 
 	private void EnemyDeath()

@@ -85,7 +85,7 @@ public class LevelManager : SingletonGame<LevelManager>
             {
                 SoundManager.Instance.PlayMusic("sp_play");
             }
-            PipeType = PipeType.Down;
+            PipeType = PipeType.Castle;
         }
 
         StoneBoss = GameObject.FindGameObjectsWithTag("StoneBoss");
@@ -128,9 +128,17 @@ public class LevelManager : SingletonGame<LevelManager>
 
     public void PlayMusic()
     {
-        if(PipeType==PipeType.Up)
+        if (AmberExecute.data != "classic")
+        {
+            SoundManager.Instance.PlayMusic("sp_play");
+        }
+        else if(PipeType==PipeType.Up)
         {
             SoundManager.Instance.PlayMusic("sp_music_up");
+        }
+        else if (PipeType == PipeType.Castle)
+        {
+            SoundManager.Instance.PlayMusic("sp_music_castle");
         }
         else
         {

@@ -184,6 +184,7 @@ public class MarioPlayer : MarioBase {
 	{
 		SoundManager.Instance.StopAllMusic ();
 		StopAllCoroutines ();
+		LevelManager.Instance.StopAllCoroutines ();
 
 		SoundManager.Instance.PlaySound ("smb_end_castle");
 		Run.After (8f, () => {

@@ -24,6 +24,7 @@ public class Star : BaseItem
         // Twice the mushroom's speed: two units per second.
         trans.Translate(moveDirection * 2 * Time.deltaTime);
 
+        bool bounced = false;
         for (int i = 0; i < numberRays; i++)
         {
             RoosterRayCast.RayCastCollider(box2D, i, numberRays, rayDirection, 0.08f, starMask, Color.black, col =>
@@ -35,11 +36,12 @@ public class Star : BaseItem
                 }
             });
 
-            // A downward hit means the star is on ground, so it bounces up again.
+            // A downward hit means the star is on ground, so it bounces up again, once a frame.
             RoosterRayCast.RayCastCollider(box2D, i, numberRays, RayDirection.Down, 0.08f, starMask, Color.black, col =>
             {
-                if (col != null)
+                if (col != null && !bounced)
                 {
+                    bounced = true;
                     AddStarForce();
                 }
             });

@@ -95,6 +95,16 @@ public class PlayerTests
         Assert.Equal(3, GameSharePref.GetLife());
         Engine.Run(14);
         Assert.Equal("sp_music_up", SoundManager.Instance.music);
+        // Its end plays the castle's track in a castle level, one shared track outside classic.
+        Hud.musicType = MusicType.Castle;
+        Hud.Awake();
+        Eat("Pool_Star");
+        Engine.Run(14);
+        Assert.Equal("sp_music_castle", SoundManager.Instance.music);
+        AmberExecute.data = "";
+        Eat("Pool_Star");
+        Engine.Run(14);
+        Assert.Equal("sp_play", SoundManager.Instance.music);
         Hurt();
         Assert.Equal(2, GameSharePref.GetLife());
     }
@@ -263,11 +273,12 @@ public class PlayerTests
     public void FlagScoresByHeightThenWins()
     {
         Play.Level();
+        Engine.Run(192, 0.25f);
         Play.MoveTo(0, 1.6f);
         Play.MoveTo(19.2f, 1.6f);
         Play.Character.Move(new Vector3(0.2f, 0));
         Engine.Step();
-        // Touched 1.1 units above the finish point.
+        // Touched 1.1 units above the finish point, with under 8 s on the clock, which stops.
         Assert.Equal("330", Hud.txtScore.text);
         Engine.Run(1.55f);
         Assert.Equal(0.5f, Me.y, 3);
@@ -276,6 +287,7 @@ public class PlayerTests
         Engine.Run(3.7f);
         Assert.Equal("MapScene", SceneManager.GetActiveScene().name);
         Assert.Equal(2, GameSharePref.GetMaxLevel());
+        Assert.Equal(3, GameSharePref.GetLife());
     }
 
     [Fact]
@@ -291,10 +303,13 @@ public class PlayerTests
     public void LeverBeforeLevel32WinsTheLevel()
     {
         Play.Level();
+        // Pulled with 5 s on the clock: the clock stops, no life is lost.
+        Engine.Run(195, 0.25f);
         Put(Tags.I_Lever);
         Engine.Run(9.3f);
         Assert.Equal("MapScene", SceneManager.GetActiveScene().name);
         Assert.Equal(2, GameSharePref.GetMaxLevel());
+        Assert.Equal(3, GameSharePref.GetLife());
         Assert.Equal(0, Played("smb_endgame"));
     }
 
