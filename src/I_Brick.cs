@@ -42,7 +42,7 @@ public class I_Brick : BaseItem, IBaseItem
 				AddBreak(new Vector2(50f, 50f), new Vector2(2f, 4f));
 				AddBreak(new Vector2(-20f, -20f), new Vector2(-2f, -2f));
 				AddBreak(new Vector2(20f, -20f), new Vector2(2f, -2f));
-				Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			});
 		}
 	}
@@ -62,7 +62,7 @@ public class I_Brick : BaseItem, IBaseItem
 		{
 			enemy = col.gameObject;
 		}
-		else if (col.collider.CompareTag("I_Item") && (bool)col.collider.GetComponent(typeof(Coin)))
+		else if (col.collider.CompareTag("I_Item") && col.collider.GetComponent(typeof(Coin)))
 		{
 			enemy = col.gameObject;
 		}
@@ -70,7 +70,7 @@ public class I_Brick : BaseItem, IBaseItem
 
 	public override void OnTriggerEnter2D(Collider2D col)
 	{
-		if (col.CompareTag("I_Item") && (bool)col.GetComponent(typeof(Coin)))
+		if (col.CompareTag("I_Item") && col.GetComponent(typeof(Coin)))
 		{
 			enemy = col.gameObject;
 		}
@@ -89,29 +89,29 @@ public class I_Brick : BaseItem, IBaseItem
 
 	private void EnemyDeath()
 	{
-		if (!(enemy == null))
+		if (enemy != null)
 		{
-			if ((bool)enemy.GetComponent(typeof(E_Nam)))
+			if (enemy.GetComponent(typeof(E_Nam)))
 			{
 				enemy.GetComponent<E_Nam>().Death1();
 			}
-			else if ((bool)enemy.GetComponent(typeof(E_Ech)))
+			else if (enemy.GetComponent(typeof(E_Ech)))
 			{
 				enemy.GetComponent<E_Ech>().Death1();
 			}
-			else if ((bool)enemy.GetComponent(typeof(E_Nhim)))
+			else if (enemy.GetComponent(typeof(E_Nhim)))
 			{
 				enemy.GetComponent<E_Nhim>().Death1();
 			}
-			else if ((bool)enemy.GetComponent(typeof(E_Rua)))
+			else if (enemy.GetComponent(typeof(E_Rua)))
 			{
 				enemy.GetComponent<E_Rua>().Death1();
 			}
-			else if ((bool)enemy.GetComponent(typeof(E_RuaNemRiu)))
+			else if (enemy.GetComponent(typeof(E_RuaNemRiu)))
 			{
 				enemy.GetComponent<E_RuaNemRiu>().Death1();
 			}
-			else if ((bool)enemy.GetComponent(typeof(Coin)) && enemy.activeSelf)
+			else if (enemy.GetComponent(typeof(Coin)) && enemy.activeSelf)
 			{
 				enemy.GetComponent<Coin>().Action1();
 			}

@@ -60,25 +60,25 @@ public class I_CoinStar : BaseItem
 	/// </summary>
 	private void EnemyDeath()
 	{
-		if (!(enemy == null))
+		if (enemy != null)
 		{
-			if ((bool)enemy.GetComponent(typeof(E_Nam)))
+			if (enemy.GetComponent(typeof(E_Nam)))
 			{
 				enemy.GetComponent<E_Nam>().Death1();
 			}
-			else if ((bool)enemy.GetComponent(typeof(E_Ech)))
+			else if (enemy.GetComponent(typeof(E_Ech)))
 			{
 				enemy.GetComponent<E_Ech>().Death1();
 			}
-			else if ((bool)enemy.GetComponent(typeof(E_Nhim)))
+			else if (enemy.GetComponent(typeof(E_Nhim)))
 			{
 				enemy.GetComponent<E_Nhim>().Death1();
 			}
-			else if ((bool)enemy.GetComponent(typeof(E_Rua)))
+			else if (enemy.GetComponent(typeof(E_Rua)))
 			{
 				enemy.GetComponent<E_Rua>().Death1();
 			}
-			else if ((bool)enemy.GetComponent(typeof(E_RuaNemRiu)))
+			else if (enemy.GetComponent(typeof(E_RuaNemRiu)))
 			{
 				enemy.GetComponent<E_RuaNemRiu>().Death1();
 			}
