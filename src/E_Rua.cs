@@ -100,7 +100,7 @@ public class E_Rua : BaseEnemy
             StopCoroutine("ComeBack");
             isMove = true;
             speed = speedDefense;
-            if (trans.position.x > SingletonGame<Mario>.Instance.character.transform.position.x)
+            if (trans.position.x > Mario.Instance.character.transform.position.x)
             {	
                 rayDirection = RayDirection.Right;
                 moveDirection = Vector2.right;

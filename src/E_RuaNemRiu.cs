@@ -32,7 +32,7 @@ public class E_RuaNemRiu : BaseEnemy,IBaseEnemy
         if (col != null)
         {
             isFire = true;
-            if (trans.position.x > SingletonGame<Mario>.Instance.character.transform.position.x)
+            if (trans.position.x > Mario.Instance.character.transform.position.x)
             {	
 
                 FlipX(Vector2.left);

@@ -1,4 +1,8 @@
 using Rooster;
+using SolteVio;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class GameManager : SingletonGame<GameManager>
 {
@@ -17,7 +21,7 @@ public class MapGameScene : SingletonGame<MapGameScene>
     public UILabel txtLife;
     private void Start()
     {
-        SolteVio.AmberSingleton<SolteVio.AmberAdsManager>.Instance.ShowBanner();
+        AmberAdsManager.Instance.ShowBanner();
         txtScore.text = GameSharePref.GetScore().ToString();
         // Fixed display text, not read from saved data.
         txtTime.text = "1:30";
@@ -30,13 +34,13 @@ public class MapGameScene : SingletonGame<MapGameScene>
 
     public void OnClickMenu()
     {
-        SolteVio.AmberSingleton<SolteVio.AmberAdsManager>.Instance.Action("menu");
-        UnityEngine.SceneManagement.SceneManager.LoadScene("MenuScene");
+        AmberAdsManager.Instance.Action("menu");
+        SceneManager.LoadScene("MenuScene");
     }
 
     public void OnClickPlay()
     {
-        SolteVio.AmberSingleton<SolteVio.AmberAdsManager>.Instance.Action("play");
+        AmberAdsManager.Instance.Action("play");
         SoundManager.Instance.PlaySound("smb_click");
         // Play always resumes at the maximum unlocked level, not the last one played.
         GameSharePref.SetCurrentLevel(GameSharePref.GetMaxLevel());
@@ -45,19 +49,19 @@ public class MapGameScene : SingletonGame<MapGameScene>
 
     public void OnClickRank()
     {
-        SolteVio.AmberSingleton<SolteVio.AmberAdsManager>.Instance.Action("rank");
+        AmberAdsManager.Instance.Action("rank");
         SoundManager.Instance.PlaySound("smb_click");
-        SingletonGame<GPSManager>.Instance.AuthenticateAndShowLeaderBoard();
+        GPSManager.Instance.AuthenticateAndShowLeaderBoard();
     }
 
-    System.Collections.IEnumerator Load()
+    IEnumerator Load()
     {
-        UnityEngine.Handheld.SetActivityIndicatorStyle(UnityEngine.AndroidActivityIndicatorStyle.Large);
-        UnityEngine.Handheld.StartActivityIndicator();
+        Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
+        Handheld.StartActivityIndicator();
         // Zero wait yields one frame so the activity indicator can appear before the blocking
         // scene load.
-        yield return new UnityEngine.WaitForSeconds(0f);
+        yield return new WaitForSeconds(0f);
         // Scene names follow "Level" plus a number, for example "Level5".
-        UnityEngine.SceneManagement.SceneManager.LoadScene("Level" + GameSharePref.GetCurrentLevel());
+        SceneManager.LoadScene("Level" + GameSharePref.GetCurrentLevel());
     }
 }

@@ -45,7 +45,7 @@ public class I_HiddenMushroom : BaseItem
                 // A poison block gives a mushroom to a small player and a flower to a big one.
                 if (type == I_TypeMushroom.Poison)
                 {
-                    if (SingletonGame<Mario>.Instance.marioPlayer.IsSmall())
+                    if (Mario.Instance.marioPlayer.IsSmall())
                         AddMushroom();
                     else
                         AddFlower();

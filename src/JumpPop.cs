@@ -15,6 +15,6 @@ public class JumpPop : BaseItem
         // The flag clears after 0.1 s so the pad can launch again, but not twice from one contact.
         Run.After(0.1f, (() => { hasAction = false; }));
         anim.Play();
-        SingletonGame<Mario>.Instance.character.DefaultAirMovement.DoOverridenJump(jump);
+        Mario.Instance.character.DefaultAirMovement.DoOverridenJump(jump);
     }
 }

@@ -95,7 +95,7 @@ public class LevelManager : SingletonGame<LevelManager>
         {
             txtBoss.SetActive(false);
         }
-        AmberSingleton<AmberAdsManager>.Instance.HideBanner();
+        AmberAdsManager.Instance.HideBanner();
     }
 
     public void ShowTextBoss()
@@ -177,10 +177,10 @@ public class LevelManager : SingletonGame<LevelManager>
         // Losing a life with lives left returns to the map after 3 seconds.
         if (life < 0 && totalLife > 0)
         {
-            Run.After(1f, () => { AmberSingleton<AmberAdsManager>.Instance.Action("lose"); });
+            Run.After(1f, () => { AmberAdsManager.Instance.Action("lose"); });
             SoundManager.Instance.PlaySound("smb_mariodie");
             SoundManager.Instance.StopAllMusic();
-            SingletonGame<LevelManager>.Instance.StopAllCoroutines();
+            StopAllCoroutines();
             Run.After(3, () =>
             {
                 SceneManager.LoadScene("MapScene");
@@ -190,9 +190,9 @@ public class LevelManager : SingletonGame<LevelManager>
         {
             SoundManager.Instance.PlaySound("smb_mariodie");
             SoundManager.Instance.StopAllMusic();
-            SingletonGame<LevelManager>.Instance.StopAllCoroutines();
+            StopAllCoroutines();
             GameSharePref.ResetWorld();
-            Run.After(1f, () => { AmberSingleton<AmberAdsManager>.Instance.Action("lose"); });
+            Run.After(1f, () => { AmberAdsManager.Instance.Action("lose"); });
             Run.After(3, () =>
             {
                 SoundManager.Instance.PlaySound("smb_gameover");

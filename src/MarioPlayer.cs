@@ -172,7 +172,7 @@ public class MarioPlayer : MarioBase {
 			Mario.Instance.DisableController ();
 
 			Run.After (1.2f, () => {
-				AmberSingleton<AmberAdsManager>.Instance.Action ("win");
+				AmberAdsManager.Instance.Action ("win");
 
 				FinishBoss ();
 

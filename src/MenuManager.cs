@@ -1,5 +1,6 @@
 using System;
 using Rooster;
+using SolteVio;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -41,7 +42,7 @@ public class MenuManager : SingletonGame<MenuManager>
         }
         SoundManager.Instance.StartMusic_ToolKit2D(btnMusic.GetComponent<tk2dSprite>(), "music_enable", "music_disable");
         SoundManager.Instance.StartSound_Toolkit2D(btnSound.GetComponent<tk2dSprite>(), "sound_enable", "sound_disable");
-        SolteVio.AmberSingleton<SolteVio.AmberAdsManager>.Instance.ShowBanner();
+        AmberAdsManager.Instance.ShowBanner();
         SoundManager.Instance.PlayMusic("sp_music_menu");
     }
 
@@ -50,7 +51,7 @@ public class MenuManager : SingletonGame<MenuManager>
         // The action runs only after the click sound, with 0.5 passed to PlaySound.
         SoundManager.Instance.PlaySound("smb_click", 0.5f, () =>
         {
-            SingletonGame<GPSManager>.Instance.AuthenticateAndShowLeaderBoard();
+            GPSManager.Instance.AuthenticateAndShowLeaderBoard();
         });
     }
 
@@ -64,7 +65,7 @@ public class MenuManager : SingletonGame<MenuManager>
         {
             SoundManager.Instance.PlaySound("smb_click", 0.5f, () =>
             {
-                UnityEngine.SceneManagement.SceneManager.LoadScene("MapScene");
+                SceneManager.LoadScene("MapScene");
             });
         }
 
@@ -86,7 +87,7 @@ public class MenuManager : SingletonGame<MenuManager>
     public void OnClickFacebook(tk2dButton btn)
     {
         SoundManager.Instance.PlaySound("smb_click");
-        SingletonGame<RoosterFacebookManager>.Instance.InviteFB();
+        RoosterFacebookManager.Instance.InviteFB();
     }
 
     void Update()

@@ -58,7 +58,7 @@ public class Mushroom : BaseItem
     {
         // Score is added for every mushroom type, but the floating score text shows only for
         // poison.
-        SingletonGame<LevelManager>.Instance.UpdateScore(score);
+        LevelManager.Instance.UpdateScore(score);
         if (IsMushroomPoison())
         {
             HudText.ShowScore(trans, score);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Rooster;
+using UnityEngine.SceneManagement;
 
 public class PausePopup : SingletonGame<PausePopup>
 {
@@ -14,7 +15,7 @@ public class PausePopup : SingletonGame<PausePopup>
         btnPause.ButtonDownEvent += btn =>
         {
             // Pause is ignored once the level is finished or the player is dead.
-            if (SingletonGame<Mario>.Instance.marioPlayer.isFinish == false && SingletonGame<Mario>.Instance.marioPlayer.isDeath == false)
+            if (Mario.Instance.marioPlayer.isFinish == false && Mario.Instance.marioPlayer.isDeath == false)
             {
                 Time.timeScale = 0f;
                 // The popup is shown by moving it on-screen and hidden by moving it far away.
@@ -32,13 +33,13 @@ public class PausePopup : SingletonGame<PausePopup>
         btnMenu.ButtonDownEvent += btn =>
         {
             Time.timeScale = 1f;
-            UnityEngine.SceneManagement.SceneManager.LoadScene("MenuScene");
+            SceneManager.LoadScene("MenuScene");
         };
 
         btnReload.ButtonDownEvent += btn =>
         {
             Time.timeScale = 1f;
-            UnityEngine.SceneManagement.SceneManager.LoadScene("Level" + GameSharePref.GetCurrentLevel());
+            SceneManager.LoadScene("Level" + GameSharePref.GetCurrentLevel());
         };
     }
 }

@@ -12,14 +12,14 @@ public class Vine : MonoBase
         type = PipeType.Up;
         if (type == PipeType.Up)
         {
-            SingletonGame<LevelManager>.Instance.HideBG();
+            LevelManager.Instance.HideBG();
         }
         else
         {
-            SingletonGame<LevelManager>.Instance.ShowBG();
+            LevelManager.Instance.ShowBG();
         }
         // Player and camera move together so the view doesn't lag behind the teleport.
-        SingletonGame<Mario>.Instance.character.transform.position = point.position;
-        SingletonGame<MarioCamera>.Instance.SetMarioPosition(point.position);
+        Mario.Instance.character.transform.position = point.position;
+        MarioCamera.Instance.SetMarioPosition(point.position);
     }
 }
