@@ -48,9 +48,9 @@ public class BaseEnemy : MonoBase
 
 	public void Flip ()
 	{
-		Vector3 flipone = trans.localScale;
-		flipone.x *= -1;
-		trans.localScale = flipone;
+		Vector3 scale = trans.localScale;
+		scale.x *= -1;
+		trans.localScale = scale;
 	}
 
 	protected bool IsLeft ()

@@ -49,11 +49,11 @@ public class I_Brick : BaseItem, IBaseItem
 
 	private void AddBreak(Vector2 force, Vector2 velocity)
 	{
-		Rigidbody2D component = PoolUtils.Spawn<Rigidbody2D>("Pool_Break", trans.position, Quaternion.identity);
-		component.AddRelativeForce(force);
-		component.velocity = velocity;
+		Rigidbody2D piece = PoolUtils.Spawn<Rigidbody2D>("Pool_Break", trans.position, Quaternion.identity);
+		piece.AddRelativeForce(force);
+		piece.velocity = velocity;
 		// Each piece is returned to its pool after 2 seconds.
-		PoolUtils.Despawn(component.transform, 2f);
+		PoolUtils.Despawn(piece.transform, 2f);
 	}
 
 	public override void OnCollisionEnter2D(Collision2D col)

@@ -72,9 +72,9 @@ public class I_BrickMushroom : BaseItem, IBaseItem
 
 	private void AddFlower()
 	{
-		Rigidbody2D component = PoolUtils.Spawn<Rigidbody2D>("Pool_Flower", trans.position, Quaternion.identity);
+		Rigidbody2D flower = PoolUtils.Spawn<Rigidbody2D>("Pool_Flower", trans.position, Quaternion.identity);
 		// The flower does not move after it rises.
-		component.transform.DOLocalMoveY(component.transform.position.y + 0.54f, 1f).OnComplete(delegate
+		flower.transform.DOLocalMoveY(flower.transform.position.y + 0.54f, 1f).OnComplete(delegate
 		{
 		});
 		M_Sprite.SetSprite(stone);
