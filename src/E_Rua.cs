@@ -190,13 +190,12 @@ public class E_Rua : BaseEnemy
 
     public bool IsDefenseMove()
     {
-        // Uses the non-short-circuit & on bools, which gives the same result as && here.
-        return anim.CurrentClip.name==enemyAnim.defense&isMove;
+        return anim.CurrentClip.name==enemyAnim.defense&&isMove;
     }
 
     public bool IsDefenseIdle()
     {
-        return anim.CurrentClip.name==enemyAnim.defense&!isMove;
+        return anim.CurrentClip.name==enemyAnim.defense&&!isMove;
     }
 
     public override void OnCollisionEnter2D(Collision2D col)

@@ -110,8 +110,7 @@ public class GameSharePref
 
         // Four levels per world. max 5 gives "2-1" and max 8 gives "2-4", because a remainder of 0
         // maps to 4.
-        var world = Mathf.CeilToInt(GetMaxLevel()/4f) + "-" + (GetMaxLevel()%4 == 0 ? 4 : GetMaxLevel()%4);
-        return world;
+        return Mathf.CeilToInt(GetMaxLevel()/4f) + "-" + (GetMaxLevel()%4 == 0 ? 4 : GetMaxLevel()%4);
     }
 
     public static void ResetWorld()

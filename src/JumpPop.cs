@@ -13,7 +13,7 @@ public class JumpPop : BaseItem
 
         hasAction = true;
         // The flag clears after 0.1 s so the pad can launch again, but not twice from one contact.
-        Run.After(0.1f, (() => { hasAction = false; }));
+        Run.After(0.1f, () => { hasAction = false; });
         anim.Play();
         Mario.Instance.character.DefaultAirMovement.DoOverridenJump(jump);
     }

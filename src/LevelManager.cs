@@ -112,11 +112,9 @@ public class LevelManager : SingletonGame<LevelManager>
         {
             for (int i = 0; i < StoneBoss.Length; i++)
             {
-                // The index is copied so each delayed call gets its own stone.
-                int index = i;
                 // Stones start falling 0.1 seconds apart, for example the third one after 0.2
                 // seconds, and each is destroyed a second after it starts to fall.
-                Run.After(0.1f * i,index, (id) =>
+                Run.After(0.1f * i, i, (id) =>
                 {
                     Rigidbody2D rigid = StoneBoss[id].GetComponent<Rigidbody2D>();   
                     rigid.isKinematic = false;

@@ -190,7 +190,7 @@ public class MarioPlayer : MarioBase {
 		Run.After (8f, () => {
 			// Level 32 resets the world and goes back to the map after 8 + 5 seconds. Other levels
 			// call Win after 8 seconds.
-			if (GameSharePref.GetCurrentLevel () == 32) {
+			if (GameSharePref.GetCurrentLevel () == GameSharePref.MAX_LEVEL) {
 				GameSharePref.ResetWorld ();
 				SoundManager.Instance.PlaySound ("smb_endgame");
 				Run.After (5f, () => {
