@@ -1,6 +1,6 @@
 // The scene builders: what the engine would load from MenuScene, MapScene and the levels, made with the
 // game's real classes and blank placeholders (no art). Each makes only what the scenes' scripts look up
-// or their jobs need; one small sample layout serves every level number.
+// or play needs; one small sample layout serves every level number.
 using Holoville.HOTween.Path;
 using PlatformerPro;
 using Rooster;
