@@ -18,7 +18,7 @@ public class I_BrickTree : BaseItem
 			AddPoolCoin();
 			EnemyDeath();
 			// The vine is a single shared object on LevelManager.
-			LevelManager.Instance.vine.SetActive(value: true);
+			LevelManager.Instance.vine.SetActive(true);
 			LevelManager.Instance.UpdateScore(score);
 			LevelManager.Instance.UpdateCoin();
 			SoundManager.Instance.PlaySound("smb_coin");
